@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Security.Principal;
 using System.Diagnostics;
 using NetDimension.NanUI;
-using Chromium.Event;
 using System.Reflection;
 
 namespace DorreLia.CYROMEX.PC

@@ -1,4 +1,3 @@
-using Chromium.Event;
 using NetDimension.NanUI;
 using System;
 using System.Runtime.InteropServices;

@@ -4,7 +4,6 @@ using Chromium;
 using System.Security.Principal;
 using System.Drawing;
 using NetDimension.NanUI.ChromiumCore;
-using Chromium.Event;
 
 namespace DorreLia.CYROMEX.PC
 {
