@@ -63,9 +63,10 @@ namespace DorreLia.CYROMEX.PC.Tests
         public void ShowQQStartsTheQQLinkWithTheUinEscaped()
         {
             // Mono runs a URL as a relative path in the working folder: this script plays the QQ client's link handler.
+            var handler = "tencent:/message/?Menu=yes&uin=12%2034&Service=58";
             Directory.CreateDirectory("tencent:/message");
-            File.WriteAllText("tencent:/message/?Menu=yes&uin=12%2034&Service=58", "#!/bin/sh\ntouch started\n");
-            Process.Start("chmod", "+x tencent:/message/?Menu=yes&uin=12%2034&Service=58").WaitForExit();
+            File.WriteAllText(handler, "#!/bin/sh\ntouch started\n");
+            Process.Start("chmod", "+x " + handler).WaitForExit();
 
             Assert.IsTrue(Call(main, "jsCodeObject", "showQQ", Text("12 34")).BoolValue);
             Pump(1000);
