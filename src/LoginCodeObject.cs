@@ -32,7 +32,7 @@ namespace DorreLia.CYROMEX.PC
             WebConfig.SetAccountInfo(e.Arguments);
             WebConfig.Login = true;
             parentForm.ShowMainForm();
-            parentForm.Close();
+            parentForm.UpdateUI(() => { parentForm.Close(); });
         }
 
         public void GetLoginConfig(object sender, Chromium.Remote.Event.CfrV8HandlerExecuteEventArgs e)

@@ -26,7 +26,8 @@ namespace DorreLia.CYROMEX.PC
             InitializeComponent();
             this.GlobalObject.Add("messageCodeObject", new MessageCodeObject(this));
             mainForm = _mainForm;
-            Timer t = new System.Windows.Forms.Timer();     //实例化Timer类
+            components = new System.ComponentModel.Container();
+            Timer t = new System.Windows.Forms.Timer(components);     //实例化Timer类
             t.Tick += new EventHandler(CloseCurrentWindow);
             t.Enabled = true;
             t.Interval = 10000;
@@ -53,8 +54,8 @@ namespace DorreLia.CYROMEX.PC
                 {
                     mainForm.WindowState = FormWindowState.Normal;
                 }
+                mainForm.Show();
             });
-            mainForm.Show();
             
         }
 

@@ -24,6 +24,7 @@ namespace DorreLia.CYROMEX.PC.Tests
             folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
             Environment.CurrentDirectory = folder;
+            Control.CheckForIllegalCrossThreadCalls = true; // a window touched off its own thread throws
         }
 
         // Opens the main window as the program does: its login window comes with it.
@@ -59,9 +60,31 @@ namespace DorreLia.CYROMEX.PC.Tests
             }
         }
 
+        // Plays the page's call on another thread, as Chromium runs bound functions off the UI thread.
         protected static CfrV8Value Call(HtmlUIForm form, string objectName, string functionName, params CfrV8Value[] arguments)
         {
-            var value = form.GlobalObject.Call(objectName, functionName, arguments);
+            CfrV8Value value = null;
+            Exception error = null;
+            var browser = new Thread(() =>
+            {
+                try
+                {
+                    value = form.GlobalObject.Call(objectName, functionName, arguments);
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+            });
+            browser.Start();
+            while (browser.IsAlive)
+            {
+                Pump(10);
+            }
+            if (error != null)
+            {
+                throw error;
+            }
             Pump(100);
             return value;
         }

@@ -39,7 +39,7 @@ namespace NetDimension.NanUI
 
         public void ShowDevTools()
         {
-            new Form { Text = "DevTools - " + Url }.Show();
+            UpdateUI(() => new Form { Text = "DevTools - " + Url }.Show());
         }
     }
 
