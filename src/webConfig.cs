@@ -47,7 +47,8 @@ namespace DorreLia.CYROMEX.PC
                 {
                     return new Tuple<string, string, bool, bool>(String.Empty, String.Empty, false, false);
                 }
-                return new Tuple<string, string, bool, bool>(resultArr[0], resultArr[1], Convert.ToBoolean(resultArr[2]), Convert.ToBoolean(resultArr[3]));
+                int last = resultArr.Length - 1;
+                return new Tuple<string, string, bool, bool>(resultArr[0], string.Join(",", resultArr, 1, last - 2), Convert.ToBoolean(resultArr[last - 1]), Convert.ToBoolean(resultArr[last]));
             }
         }
 
@@ -66,11 +67,11 @@ namespace DorreLia.CYROMEX.PC
                 {
                     return;
                 }
-                if (!Convert.ToBoolean(resultArr[3]))
+                if (!Convert.ToBoolean(resultArr[resultArr.Length - 1]))
                 {
                     return;
                 }
-                string NewContent = resultArr[0] + "," + resultArr[1] + "," + resultArr[2] + ",false";
+                string NewContent = string.Join(",", resultArr, 0, resultArr.Length - 1) + ",false";
                 BinaryWriter writer = new BinaryWriter(fileStream);
                 if (fileStream.Length > 0)
                 {

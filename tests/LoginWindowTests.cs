@@ -31,7 +31,7 @@ namespace DorreLia.CYROMEX.PC.Tests
         [Test]
         public void SetLoginConfigSavesTheAccountShowsTheMainWindowAndClosesLogin()
         {
-            Call(login, "loginCodeObject", "setLoginConfig", Text(" 13800138000 "), Text(" secret "), Flag(true), Flag(false));
+            Call(login, "loginCodeObject", "setLoginConfig", Text(" 13800138000 "), Text(" se,cret "), Flag(true), Flag(false));
 
             Assert.IsTrue(WebConfig.Login);
             Assert.IsTrue(login.IsDisposed);
@@ -46,7 +46,7 @@ namespace DorreLia.CYROMEX.PC.Tests
             var again = Application.OpenForms.OfType<登录>().Single();
             var config = Call(again, "loginCodeObject", "getLoginConfig");
             Assert.AreEqual("13800138000", config.GetValue(0).StringValue);
-            Assert.AreEqual("secret", config.GetValue(1).StringValue);
+            Assert.AreEqual("se,cret", config.GetValue(1).StringValue);
             Assert.IsTrue(config.GetValue(2).BoolValue);
             Assert.IsFalse(config.GetValue(3).BoolValue);
         }

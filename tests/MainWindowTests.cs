@@ -15,7 +15,7 @@ namespace DorreLia.CYROMEX.PC.Tests
         public void LogIn()
         {
             OpenMainWindow();
-            Call(login, "loginCodeObject", "setLoginConfig", Text("13800138000"), Text("secret"), Flag(true), Flag(true));
+            Call(login, "loginCodeObject", "setLoginConfig", Text("13800138000"), Text("se,cret"), Flag(true), Flag(true));
         }
 
         [Test]
@@ -83,7 +83,7 @@ namespace DorreLia.CYROMEX.PC.Tests
         public void StopAutomaticTurnsAutomaticLoginOffAndKeepsTheAccount()
         {
             WebConfig.StopAutomatic();
-            Assert.AreEqual(Tuple.Create("13800138000", "secret", true, false), WebConfig.GetAccountInfo());
+            Assert.AreEqual(Tuple.Create("13800138000", "se,cret", true, false), WebConfig.GetAccountInfo());
 
             File.Delete("security.bin");
             WebConfig.StopAutomatic();
