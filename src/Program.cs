@@ -4,6 +4,8 @@ using System.Security.Principal;
 using System.Diagnostics;
 using NetDimension.NanUI;
 using System.Reflection;
+using System.Linq;
+using System.ComponentModel;
 
 namespace DorreLia.CYROMEX.PC
 {
@@ -36,10 +38,17 @@ namespace DorreLia.CYROMEX.PC
                 ProcessStartInfo processInfo = new ProcessStartInfo
                 {
                     FileName = Application.ExecutablePath,
-                    Arguments = string.Join(" ", Args),
+                    Arguments = string.Join(" ", Args.Select(arg => "\"" + arg + "\"")),
                     Verb = "runas"
                 };
-                Process.Start(processInfo);
+                try
+                {
+                    Process.Start(processInfo);
+                }
+                catch (Win32Exception)
+                {
+                    // the user declined the elevation prompt
+                }
                 Application.Exit();
             }
         }
