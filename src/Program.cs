@@ -45,9 +45,9 @@ namespace DorreLia.CYROMEX.PC
                 {
                     Process.Start(processInfo);
                 }
-                catch (Win32Exception)
+                catch (Win32Exception e) when (e.NativeErrorCode == 1223)
                 {
-                    // the user declined the elevation prompt
+                    // ERROR_CANCELLED: the user declined the elevation prompt
                 }
                 Application.Exit();
             }
