@@ -24,7 +24,7 @@ namespace DorreLia.CYROMEX.PC
 
         public void GetPopedom(object sender, Chromium.Remote.Event.CfrV8HandlerExecuteEventArgs e)
         {
-            e.SetReturnValue(Chromium.Remote.CfrV8Value.CreateString(Unility.GetMAC()));
+            e.SetReturnValue(Chromium.Remote.CfrV8Value.CreateString(Utility.GetMAC()));
         }
 
         public void SetLoginConfig(object sender, Chromium.Remote.Event.CfrV8HandlerExecuteEventArgs e)

@@ -2,7 +2,7 @@ using System.Management;
 
 namespace DorreLia.CYROMEX.PC
 {
-    public class Unility
+    public class Utility
     {
         public static string GetCpuID()
         {
